@@ -88,7 +88,7 @@ namespace UnityEngine
 
         public bool activeSelf { get; internal set; } = true;
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
