@@ -96,9 +96,9 @@ public class HealthScript : MonoBehaviour {
             }
 
         }
-        // Non-player deaths here add to badBunniesKilled. die runs on every hit that leaves health
-        // at 0, repeat hits included.
-        if (Health == 0)
+        // Non-player deaths here add to badBunniesKilled. die runs only on the hit that brings
+        // health to 0, not on repeat hits.
+        if (Health == 0 && hitVal < 0)
         {
             if(animationHandler == null)
             {

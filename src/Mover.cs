@@ -73,6 +73,7 @@ public class Mover : MonoBehaviour {
                 if (angle > prevAngle) {
                     prevAngle = angle; //We don't want to rotate the object CCW
                 }
+                prevPos = newPos;
                 transform.rotation = Quaternion.AngleAxis(prevAngle*10, Vector3.forward); //We then take the angle and rotate the object around the forward axis
             
             }

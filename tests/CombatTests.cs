@@ -101,6 +101,11 @@ public class CombatTests : SceneTest
         bunny.GetComponent<HealthScript>().hit(1);
         Assert.Equal(1, GameStats.badBunniesKilled);
         Assert.NotNull(GameObject.Find("Evil Blood"));
+        Object.Destroy(GameObject.Find("Evil Blood"));
+        Play(Frame);
+        bunny.GetComponent<HealthScript>().hit(1);
+        Assert.Equal(1, GameStats.badBunniesKilled);
+        Assert.Null(GameObject.Find("Evil Blood"));
         Play(1.1f);
         Assert.False(bunny);
     }
