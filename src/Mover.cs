@@ -67,7 +67,7 @@ public class Mover : MonoBehaviour {
             
             if (animateRotation) {
                 Vector2 d = newPos - prevPos;
-                float angle = Mathf.Atan2(d.y,d.x) * 180f / Mathf.PI; //Find angle in radians then convert to degrees. Atan2 returns in radians
+                float angle = Mathf.Atan2(d.y,d.x) * Mathf.Rad2Deg; //Find angle in radians then convert to degrees. Atan2 returns in radians
                 
                 // The tracked angle only ever grows, and the applied rotation is ten times it.
                 if (angle > prevAngle) {
