@@ -175,7 +175,6 @@ public class BunnyScript : MonoBehaviour {
         if (curTime > jumpNext)
         {
             MoveScript moveScr = GetComponent<MoveScript>();
-            Rigidbody2D rb2d = GetComponent<Rigidbody2D>();
             moveScr.move(x, true);   
             jumpNext = curTime + jumpTimeout;
         }
@@ -195,7 +194,7 @@ public class BunnyScript : MonoBehaviour {
             GameObject bullet = Instantiate
                 (Bullet, this.transform.position + direction * 2, Quaternion.identity)
                 as GameObject;
-            Vector2 velo = (Vector2)direction * 13;
+            Vector2 velo = direction * 13;
             Rigidbody2D rb = bullet.GetComponent<Rigidbody2D>();
             rb.velocity = velo;
         }

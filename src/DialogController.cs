@@ -82,7 +82,7 @@ public class DialogController : MonoBehaviour
     {
         n /= 2;
         var pos = headingText.transform.localPosition;
-        pos.y = (baseline) + n * interDistance + headingBaseline;
+        pos.y = baseline + n * interDistance + headingBaseline;
         headingText.transform.localPosition = pos;
         // Unused buttons are deactivated and never reactivated here.
         if (n > 0)
@@ -139,7 +139,7 @@ public class DialogController : MonoBehaviour
             // A is character 65, so A maps to 0, B to 1 and C to 2. The reply sits at 2 × index +
             // 1.
             int val = which[0] - 65;
-            answerText.text = currentTopic.answers[(val) * 2 + 1];
+            answerText.text = currentTopic.answers[val * 2 + 1];
         }
         a.SetActive(false);
         b.SetActive(false);

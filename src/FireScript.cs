@@ -32,10 +32,10 @@ public class FireScript : MonoBehaviour {
 
 
 
-            Vector2 velo = (Vector2)dir * speed;
+            Vector2 velo = dir * speed;
             // Requires a MoveScript on the same object.
             MoveScript moveScr = GetComponent<MoveScript>();
-            moveScr.Knockback((Vector2)dir);
+            moveScr.Knockback(dir);
 
 
 

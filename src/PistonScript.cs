@@ -20,11 +20,6 @@ public class PistonScript : MonoBehaviour {
         }
 
         float progress = timer/CycleTime;
-        float squishProgress = progress * 2;
-
-        if (squishProgress > 1) {
-            squishProgress = 2 - squishProgress;
-        }
 
 	    
         Vector3 velocity;
