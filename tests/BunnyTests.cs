@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J5 patrol and sight, J6 attack, J7 charge: bunnies as the example builds them.
+/// Patrol and sight, attack, charge: bunnies as the example builds them.
 /// </summary>
 public class BunnyTests : SceneTest
 {

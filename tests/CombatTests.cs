@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J3 bullets, J4 health and death.
+/// Bullets, health and death.
 /// </summary>
 public class CombatTests : SceneTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J11 dialog: a talker and the dialog prefab, built as a scene's would be.
+/// The dialog: a talker and the dialog prefab, built as a scene's would be.
 /// </summary>
 public class DialogTests : SceneTest
 {

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// J8 boss, J9 spawner and triggers, J12 level flow and ending.
+/// The boss, spawners and triggers, level flow and the ending.
 /// </summary>
 public class LevelTests : SceneTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J1 run and jump, J2 aim and shoot: the player as the example builds it.
+/// Run and jump, aim and shoot: the player as the example builds it.
 /// </summary>
 public class PlayerTests : SceneTest
 {

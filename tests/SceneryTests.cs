@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J10 camera, J13 scenery and sound.
+/// The camera, scenery and sound.
 /// </summary>
 public class SceneryTests : SceneTest
 {
